@@ -13,10 +13,10 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 	{
 		private unsafe CMzFileGeoConvertDlg* m_pMzFileGeoConvertDlg;
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// The native dialog is deleted only on explicit disposal, never from a finalizer path.
-			if (A_0)
+			if (disposing)
 			{
 				DeleteNativeDialog();
 			}
@@ -153,9 +153,9 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The base dispose runs even if releasing the resources throws, so the window
 				// handle is always released on explicit disposal.
@@ -274,9 +274,9 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				// The base dispose runs even if releasing the proxy throws.
 				try
@@ -306,10 +306,10 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 			CMzMapProjectionsDlg.SetMapProjectionFilter(this.m_pMzMapProjectionsDlg, nMapProjectionFilter);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// The native dialog is deleted only when Dispose is called explicitly.
-			if (A_0)
+			if (disposing)
 			{
 				DeleteNativeDialog();
 			}
