@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
-using System.Security;
 using System.Windows.Forms;
 using LANNOLOR.Generic.MikeZero.MzChart;
 
@@ -13,7 +11,7 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 	{
 		private unsafe CMzFileGeoConvertDlg* m_pMzFileGeoConvertDlg;
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			// The native dialog is deleted only on explicit disposal, never from a finalizer path.
 			if (disposing)
@@ -101,14 +99,12 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool Geographical
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				// True only when the filter has no bit other than 2 set, so a filter of 0 also
 				// reads as geographical, while a filter of 3 does not.
 				return (MapProjectionFilter & 2) == MapProjectionFilter;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				if (value)
@@ -130,12 +126,10 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool GoogleMapPredefined
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return _bGoogleMapPredefined;
 			}
-			[param: MarshalAs(UnmanagedType.U1)]
 			set
 			{
 				_bGoogleMapPredefined = value;
@@ -153,7 +147,7 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -214,7 +208,7 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		}
 
 
-		public unsafe MzMapProjectionComboBoxEx([MarshalAs(UnmanagedType.U1)] bool bGeographical, [MarshalAs(UnmanagedType.U1)] bool bGoogleMapPredefined)
+		public unsafe MzMapProjectionComboBoxEx(bool bGeographical, bool bGoogleMapPredefined)
 		{
 			bool constructed = false;
 			try
@@ -238,7 +232,6 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool Geographical
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return this._bGeographical;
@@ -248,7 +241,6 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public bool GoogleMapPredefined
 		{
-			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
 				return this._bGoogleMapPredefined;
@@ -274,7 +266,7 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -306,7 +298,7 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 			CMzMapProjectionsDlg.SetMapProjectionFilter(this.m_pMzMapProjectionsDlg, nMapProjectionFilter);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			// The native dialog is deleted only when Dispose is called explicitly.
 			if (disposing)
