@@ -113,9 +113,8 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 				}
 				else
 				{
-					// -3 is ~2, so this clears only bit 2 and keeps every other filter bit, e.g. 6
-					// becomes 4.
-					MapProjectionFilter &= -3;
+					// This clears only bit 2 and keeps every other filter bit, e.g. 6 becomes 4.
+					MapProjectionFilter &= ~2;
 				}
 				// The list is rebuilt around the current selection so that changing the filter
 				// keeps the chosen projection where it is still offered.
