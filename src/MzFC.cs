@@ -259,8 +259,7 @@ namespace LANNOLOR.Generic.MikeZero.MzFC
 		{
 			// The index is read before the base handler runs, so the proxy sees the selection as
 			// it was when the list opened.
-			int selectedIndex = base.SelectedIndex;
-			CMapProjectionComboBoxProxy.OnDropDown(this._pMapProjProxy, selectedIndex);
+			CMapProjectionComboBoxProxy.OnDropDown(this._pMapProjProxy, base.SelectedIndex);
 			base.OnDropDown(e);
 		}
 
